@@ -1,0 +1,16 @@
+namespace AlienHunter
+{
+    static class Program
+    {
+        /// <summary>
+        /// The main entry point for the application.
+        /// </summary>
+        static void Main(string[] args)
+        {
+            // Disposing the game after Run returns releases its graphics resources.
+            using (var game = new Main())
+                game.Run();
+        }
+
+    }
+}
