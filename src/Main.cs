@@ -603,9 +603,6 @@ namespace AlienHunter
          snipers.RemoveRange(0, snipers.Count);
 
          subject.Dispose();
-
-         // This disposes the game object itself and then keeps using it through Initialize.
-         Dispose();
      }
 
     }

@@ -20,5 +20,29 @@ namespace AlienHunter.Tests
                 Assert.NotNull(Started.Get<Human>(game, "subject").m_Texture);
             }
         }
+
+        [Fact]
+        public void RestartAfterGameOverBringsBackAFreshGame()
+        {
+            using (var game = Started.Game())
+            {
+                Started.Get<Human>(game, "subject").Health = 0;
+                Started.Set(game, "score", 200);
+                Started.Get<List<Rusher>>(game, "rushers").Add(new Rusher(game, new Vector2(300, 50), null));
+                game.RunOneFrame();
+                Assert.True(Started.Get<bool>(game, "gameOver"));
+
+                Started.Call(game, "Clear");
+                Started.Call(game, "Initialize");
+                game.RunOneFrame();
+
+                var player = Started.Get<Human>(game, "subject");
+                Assert.False(Started.Get<bool>(game, "gameOver"));
+                Assert.Equal(100, player.Health);
+                Assert.NotNull(player.m_Texture);
+                Assert.Equal(0, Started.Get<int>(game, "score"));
+                Assert.Empty(Started.Get<List<Rusher>>(game, "rushers"));
+            }
+        }
     }
 }
