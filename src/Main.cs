@@ -306,6 +306,8 @@ namespace AlienHunter
              // The index is not stepped back after RemoveAt, so the enemy that moves into slot i
              // is skipped for this frame and handled next frame.
              rushers[i].Update();
+             rushers[i].calculatePath(subject);
+             rushers[i].Seek(rushers[i].path[0]);
 
              if (!rushers[i].active)
              {
@@ -317,6 +319,8 @@ namespace AlienHunter
          for (int i = 0; i < snipers.Count; i++)
          {
              snipers[i].Update();
+             snipers[i].calculatePath(subject);
+             snipers[i].Seek(snipers[i].path[0]);
              if (!snipers[i].active)
              {
                  score += snipers[i].score;
@@ -558,11 +562,13 @@ namespace AlienHunter
          for (int i = 0; i < rushers.Count; i++)
          {
              rushers[i].Draw(spriteBatch);
+             draw.drawPath(rushers[i].path, rushers[i].Pos, Color.Red);
          }
 
          for (int i = 0; i < snipers.Count; i++)
          {
              snipers[i].Draw(spriteBatch);
+             draw.drawPath(snipers[i].path, snipers[i].Pos, Color.Red);
          }
 
          //Draw Bullets

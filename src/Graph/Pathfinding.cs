@@ -62,7 +62,7 @@ namespace AlienHunter.Graph
                     if (curLines[t].wallside == false)
                     {
                         // length of distance between current line(wall) and start point.
-                        int distance = Math.Abs((int)curLines[t].MidPt.Length() - (int)current.m_vfrom.Length());
+                        int distance = (int)(curLines[t].MidPt - current.m_vfrom).Length();
 
                         // for our case, G value is just added length between start and end point
                         int G = distance + current.G;

@@ -28,7 +28,7 @@ namespace AlienHunter.Tests
             {
                 Started.Get<Human>(game, "subject").Health = 0;
                 Started.Set(game, "score", 200);
-                Started.Get<List<Rusher>>(game, "rushers").Add(new Rusher(game, new Vector2(300, 50), null));
+                Started.Call(game, "AddEnemy");
                 game.RunOneFrame();
                 Assert.True(Started.Get<bool>(game, "gameOver"));
 
@@ -42,6 +42,8 @@ namespace AlienHunter.Tests
                 Assert.NotNull(player.m_Texture);
                 Assert.Equal(0, Started.Get<int>(game, "score"));
                 Assert.Empty(Started.Get<List<Rusher>>(game, "rushers"));
+                Assert.Empty(Started.Get<List<Sniper>>(game, "snipers"));
+                Assert.Empty(Started.Get<List<Projectile>>(game, "lasers"));
             }
         }
     }

@@ -1,4 +1,8 @@
+using System.Collections.Generic;
 using System.Reflection;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using AlienHunter.Graph;
 using Xunit;
 
 // Every test drives a real game window, and only one may run at a time.
@@ -28,6 +32,22 @@ namespace AlienHunter.Tests
         public static void Set(object owner, string name, object value)
         {
             owner.GetType().GetField(name, Flags).SetValue(owner, value);
+        }
+
+        public static Rusher AddRusher(Main game, Vector2 pos)
+        {
+            var rusher = new Rusher(game, pos, Get<NaviMesh>(game, "naviGraph").getCell(pos));
+            rusher.Initialize(Get<Texture2D>(game, "rusherTexture"));
+            Get<List<Rusher>>(game, "rushers").Add(rusher);
+            return rusher;
+        }
+
+        public static Sniper AddSniper(Main game, Vector2 pos)
+        {
+            var sniper = new Sniper(game, pos, Get<NaviMesh>(game, "naviGraph").getCell(pos));
+            sniper.Initialize(Get<Texture2D>(game, "sniperTexture"));
+            Get<List<Sniper>>(game, "snipers").Add(sniper);
+            return sniper;
         }
 
         public static object Call(object owner, string name, params object[] args)
