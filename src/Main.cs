@@ -326,6 +326,11 @@ namespace AlienHunter
                  score += snipers[i].score;
                  snipers.RemoveAt(i);
              }
+             else if (gametime.TotalGameTime - snipers[i].PreviousShot > snipers[i].ShootRate)
+             {
+                 snipers[i].PreviousShot = gametime.TotalGameTime;
+                 AddLaser(snipers[i].Pos, snipers[i].rotation);
+             }
          }
 
      }

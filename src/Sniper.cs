@@ -12,8 +12,8 @@ namespace AlienHunter
         //stats
         public int baseDamage;
         //Frame rate and timings
-        private TimeSpan ShootRate;
-        private TimeSpan PreviousShot;
+        public TimeSpan ShootRate;
+        public TimeSpan PreviousShot;
 
         /// <summary>
         /// Sniper
@@ -33,8 +33,8 @@ namespace AlienHunter
             //execute game entity functins
             setTexture(texture);
 
-            // PreviousShot and ShootRate are set to one second here. Nothing shown in this class
-            // reads them.
+            // Main's UpdateEnemy fires a laser once more than ShootRate has passed since
+            // PreviousShot.
             PreviousShot = TimeSpan.Zero;
             ShootRate = TimeSpan.FromSeconds(1);
 

@@ -13,6 +13,30 @@ namespace AlienHunter.Tests
         }
 
         [Fact]
+        public void SniperFiresEachShootRateAndItsLaserHurtsThePlayer()
+        {
+            using (var game = Started.Game())
+            {
+                var player = Started.Get<Human>(game, "subject");
+                Started.AddSniper(game, player.Pos + new Vector2(0, 33));
+                var lasers = Started.Get<List<Projectile>>(game, "lasers");
+
+                Started.Call(game, "Update", At(0.9));
+                Assert.Empty(lasers);
+                Assert.Equal(100, player.Health);
+
+                Started.Call(game, "Update", At(1.1));
+                Assert.Equal(85, player.Health);
+
+                Started.Call(game, "Update", At(2.0));
+                Assert.Equal(85, player.Health);
+
+                Started.Call(game, "Update", At(2.2));
+                Assert.Equal(70, player.Health);
+            }
+        }
+
+        [Fact]
         public void EnemySeeksAlongItsPathAroundTheWallToThePlayer()
         {
             using (var game = Started.Game())
