@@ -159,12 +159,13 @@ namespace AlienHunter
             {
                 foreach (Wall w in walls)
                 {
-                    // Every wall is tested against each feeler. A hit overwrites wallDistance, so
-                    // the value kept comes from the last wall in the list that was hit, not from
-                    // the nearest one.
+                    // Every wall is tested against each feeler. A hit is kept only when it is the
+                    // first for this feeler or nearer than the one already kept.
                     if (intersectWall(w.m_rWall, feelers[i], i, out intersectPoint))
                     {
-                        wallDistance[i] = (intersectPoint - m_vPosition).Length();
+                        double distance = (intersectPoint - m_vPosition).Length();
+                        if (!intersected[i] || distance < wallDistance[i])
+                            wallDistance[i] = distance;
                         intersected[i] = true;
                     }
 
@@ -202,9 +203,9 @@ namespace AlienHunter
             List<Agent> agentlist = new List<Agent>();
             foreach (Agent a in agents)
             {
-                // Only agents strictly inside the sphere are counted. The list passed in can
+                // Only other agents strictly inside the sphere are counted. The list passed in can
                 // include this agent itself, and its own position is the sphere centre.
-                if (sphere.Contains(new Vector3(a.Pos, 0)) == ContainmentType.Contains)
+                if (a != this && sphere.Contains(new Vector3(a.Pos, 0)) == ContainmentType.Contains)
                 {
                     sensedAgents.Add(a.Pos);
                     agentlist.Add(a);

@@ -102,9 +102,9 @@ namespace AlienHunter
         /// </summary>
         public override void Initialize()
         {
-            // Initialize draws a second id from the same counter, so an entity made with the typed
-            // constructor and then initialized ends up with the later id.
-            m_id = NextValidID();
+            // Only an entity that has no id yet draws one here, so the typed constructor's id stays.
+            if (m_id == -1)
+                m_id = NextValidID();
             base.Initialize();
         }
 

@@ -55,7 +55,7 @@ namespace AlienHunter.Tests
                 var behind = new Agent(game, new Vector2(120, 100), null, Entity.EntityType.ENEMYTYPE);
 
                 agent.UpdateSensors(new ArrayList { new Wall(game, new Vector2(150, 150), 450, 150) },
-                    new List<Agent> { ahead, behind });
+                    new List<Agent> { agent, ahead, behind });
 
                 Assert.Equal(100, agent.wallDistance[0]);
                 Assert.InRange(agent.wallDistance[1], 69, 71);
