@@ -54,42 +54,38 @@ namespace AlienHunter.Graph
         /// </summary>
         public bool Contains(Point p)
         {
-            int num;
-            Vector2 vector = new Vector2((float)p.X, (float)p.Y);
-            Vector2 v = this.vertices[2] - this.vertices[0];
-            Vector2 vector3 = this.vertices[1] - this.vertices[0];
-            Vector2 vector4 = vector - this.vertices[0];
-            float num2 = ((v.X * v.X) + (v.Y * v.Y));
-            float num3 = ((v.X * vector3.X) + (v.Y * vector3.Y));
-            float num4 = ((v.X * vector4.X) + (v.Y * vector4.Y));
-            float num5 = ((vector3.X * vector3.X) + (vector3.Y * vector3.Y));
-            float num6 = ((vector3.X * vector4.X) + (vector3.Y * vector4.Y));
+            Vector2 point = new Vector2(p.X, p.Y);
+            Vector2 v0 = this.vertices[2] - this.vertices[0];
+            Vector2 v1 = this.vertices[1] - this.vertices[0];
+            Vector2 v2 = point - this.vertices[0];
+            float dot00 = (v0.X * v0.X) + (v0.Y * v0.Y);
+            float dot01 = (v0.X * v1.X) + (v0.Y * v1.Y);
+            float dot02 = (v0.X * v2.X) + (v0.Y * v2.Y);
+            float dot11 = (v1.X * v1.X) + (v1.Y * v1.Y);
+            float dot12 = (v1.X * v2.X) + (v1.Y * v2.Y);
             // For a degenerate triangle the denominator is zero, the result is infinite or NaN,
             // and the test reports false.
-            float num7 = 1f / ((num2 * num5) - (num3 * num3));
-            float num8 = ((num5 * num4) - (num3 * num6)) * num7;
-            float num9 = ((num2 * num6) - (num3 * num4)) * num7;
-            // num8 and num9 are the weights along vertex 2 and vertex 1 from vertex 0. For cell
+            float invDenom = 1f / ((dot00 * dot11) - (dot01 * dot01));
+            float u = ((dot11 * dot02) - (dot01 * dot12)) * invDenom;
+            float v = ((dot00 * dot12) - (dot01 * dot02)) * invDenom;
+            // u and v are the weights along vertex 2 and vertex 1 from vertex 0. For cell
             // (0,0),(0,150),(150,0), point (30,30) gives 0.2 and 0.2, sum 0.4, so it is inside.
-            num = ((num8 > 0f) && (num9 > 0f)) && ((num8 + num9) < 1f) ? 1 : 0;
-            return (num != 0);
+            return (u > 0f) && (v > 0f) && (u + v < 1f);
         }
         public bool Contains(Vector2 p)
         {
-            int num;
-            Vector2 v = this.vertices[2] - this.vertices[0];
-            Vector2 vector2 = this.vertices[1] - this.vertices[0];
-            Vector2 vector3 = p - this.vertices[0];
-            float num2 = ((v.X * v.X) + (v.Y * v.Y));
-            float num3 = ((v.X * vector2.X) + (v.Y * vector2.Y));
-            float num4 = ((v.X * vector3.X) + (v.Y * vector3.Y));
-            float num5 = ((vector2.X * vector2.X) + (vector2.Y * vector2.Y));
-            float num6 = ((vector2.X * vector3.X) + (vector2.Y * vector3.Y));
-            float num7 = 1f / ((num2 * num5) - (num3 * num3));
-            float num8 = ((num5 * num4) - (num3 * num6)) * num7;
-            float num9 = ((num2 * num6) - (num3 * num4)) * num7;
-            num = ((num8 > 0f) && (num9 > 0f)) && ((num8 + num9) < 1f) ? 1 : 0;
-            return (num != 0);
+            Vector2 v0 = this.vertices[2] - this.vertices[0];
+            Vector2 v1 = this.vertices[1] - this.vertices[0];
+            Vector2 v2 = p - this.vertices[0];
+            float dot00 = (v0.X * v0.X) + (v0.Y * v0.Y);
+            float dot01 = (v0.X * v1.X) + (v0.Y * v1.Y);
+            float dot02 = (v0.X * v2.X) + (v0.Y * v2.Y);
+            float dot11 = (v1.X * v1.X) + (v1.Y * v1.Y);
+            float dot12 = (v1.X * v2.X) + (v1.Y * v2.Y);
+            float invDenom = 1f / ((dot00 * dot11) - (dot01 * dot01));
+            float u = ((dot11 * dot02) - (dot01 * dot12)) * invDenom;
+            float v = ((dot00 * dot12) - (dot01 * dot02)) * invDenom;
+            return (u > 0f) && (v > 0f) && (u + v < 1f);
         }
 
         /// <summary>
@@ -99,20 +95,18 @@ namespace AlienHunter.Graph
         /// </summary>
         public bool Contains(ref NaviCell curCell, Vector2 p)
         {
-            int num;
-            Vector2 v = this.vertices[2] - this.vertices[0];
-            Vector2 vector2 = this.vertices[1] - this.vertices[0];
-            Vector2 vector3 = p - this.vertices[0];
-            float num2 = ((v.X * v.X) + (v.Y * v.Y));
-            float num3 = ((v.X * vector2.X) + (v.Y * vector2.Y));
-            float num4 = ((v.X * vector3.X) + (v.Y * vector3.Y));
-            float num5 = ((vector2.X * vector2.X) + (vector2.Y * vector2.Y));
-            float num6 = ((vector2.X * vector3.X) + (vector2.Y * vector3.Y));
-            float num7 = 1f / ((num2 * num5) - (num3 * num3));
-            float num8 = ((num5 * num4) - (num3 * num6)) * num7;
-            float num9 = ((num2 * num6) - (num3 * num4)) * num7;
-            num = ((num8 > 0f) && (num9 > 0f)) && ((num8 + num9) < 1f) ? 1 : 0;
-            if (num != 0)
+            Vector2 v0 = this.vertices[2] - this.vertices[0];
+            Vector2 v1 = this.vertices[1] - this.vertices[0];
+            Vector2 v2 = p - this.vertices[0];
+            float dot00 = (v0.X * v0.X) + (v0.Y * v0.Y);
+            float dot01 = (v0.X * v1.X) + (v0.Y * v1.Y);
+            float dot02 = (v0.X * v2.X) + (v0.Y * v2.Y);
+            float dot11 = (v1.X * v1.X) + (v1.Y * v1.Y);
+            float dot12 = (v1.X * v2.X) + (v1.Y * v2.Y);
+            float invDenom = 1f / ((dot00 * dot11) - (dot01 * dot01));
+            float u = ((dot11 * dot02) - (dot01 * dot12)) * invDenom;
+            float v = ((dot00 * dot12) - (dot01 * dot02)) * invDenom;
+            if ((u > 0f) && (v > 0f) && (u + v < 1f))
                 return true;
             foreach (NaviCell cell in this.adjacentCells)
             {
