@@ -27,7 +27,7 @@ namespace AlienHunter
         {
             speed = 2;
             active = true;
-            gun = 1;
+            gun = (int)Main.GUN.PISTOL;
             Health = 100;
             base.Initialize();
         }

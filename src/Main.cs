@@ -28,8 +28,8 @@ namespace AlienHunter
         const int SNIPERSPAWN = 100;
 
         /// <summary>
-        /// The numeric values are what Projectile.Initialize and AddBullet receive, so AddBullet's
-        /// checks against 1, 2 and 3 depend on them.
+        /// The numeric values are what Human.gun holds and Projectile.Initialize receives as its
+        /// gun type.
         /// </summary>
         public enum GUN
         {
@@ -431,27 +431,27 @@ namespace AlienHunter
      private void AddBullet(Vector2 pos, float direction)
      {
          Vector2 bulletPosition = pos;
-         if (subject.gun == 1)
+         if (subject.gun == (int)GUN.PISTOL)
          {
              // Random.Next excludes the upper bound, so the spread is -2 to +1 degrees; the
              // machine gun gives -4 to +3.
-             float directionbuller = MathHelper.ToRadians(random.Next(-2, 2));
+             float bulletSpread = MathHelper.ToRadians(random.Next(-2, 2));
              Projectile bullets = new Projectile(this, bulletPosition, naviGraph.getCell(bulletPosition));
-             bullets.Initialize(pistolTexture, direction + directionbuller, 1);
+             bullets.Initialize(pistolTexture, direction + bulletSpread, (int)GUN.PISTOL);
              Bullets.Add(bullets);
          }
-         else if (subject.gun == 2)
+         else if (subject.gun == (int)GUN.MACHINEGUN)
          {
-             float directionbuller = MathHelper.ToRadians(random.Next(-4, 4));
+             float bulletSpread = MathHelper.ToRadians(random.Next(-4, 4));
              Projectile bullets = new Projectile(this, bulletPosition, naviGraph.getCell(bulletPosition));
-             bullets.Initialize(pistolTexture, direction + directionbuller, 2);
+             bullets.Initialize(pistolTexture, direction + bulletSpread, (int)GUN.MACHINEGUN);
              Bullets.Add(bullets);
          }
-         else if (subject.gun == 3)
+         else if (subject.gun == (int)GUN.ROCKET)
          {
              Projectile bullets = new Projectile(this, bulletPosition, naviGraph.getCell(bulletPosition));
              // Rockets fly straight, with no random spread.
-             bullets.Initialize(rocketTexture, direction, 3);
+             bullets.Initialize(rocketTexture, direction, (int)GUN.ROCKET);
              Bullets.Add(bullets);
          }
      }
@@ -483,7 +483,7 @@ namespace AlienHunter
      private void AddLaser(Vector2 pos, float direction)
      {
         Projectile temp = new Projectile(this, pos, naviGraph.getCell(pos));
-        temp.Initialize(laserTexture, direction, 5);
+        temp.Initialize(laserTexture, direction, (int)GUN.ENEMYGUN);
         lasers.Add(temp);
      }
 

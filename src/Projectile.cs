@@ -43,25 +43,25 @@ namespace AlienHunter
             //determine speed and stats of bullet based
             //off of gun
             //neddle gun
-            if (type == 1)
+            if (type == (int)Main.GUN.PISTOL)
             {
                 projectileMoveSpeed = 20f;
                 baseDamage = 2;
             }
             //M16 gun
-            else if (type == 2)
+            else if (type == (int)Main.GUN.MACHINEGUN)
             {
                 baseDamage = 5;
                 projectileMoveSpeed = 25f;
             }
-            //Sniper Gun
-            else if (type == 3)
+            //Rocket
+            else if (type == (int)Main.GUN.ROCKET)
             {
                 baseDamage = 30;
                 projectileMoveSpeed = 10f;
             }
-            //Shotgun
-            else if (type == 5)
+            //Sniper laser
+            else if (type == (int)Main.GUN.ENEMYGUN)
             {
                 baseDamage = 15;
                 projectileMoveSpeed = 25f;
