@@ -400,20 +400,20 @@ namespace AlienHunter
         public void CreateFeelers()
         {
             //create agnle between left, right, and middle feeler
-            Vector2 Pos = Vector2.Zero;
+            Vector2 tip = Vector2.Zero;
             feelers = new Vector2[NUM_FEELERS];
             //distance from wall
             wallDistance = new double[NUM_FEELERS];
             intersected = new bool[NUM_FEELERS];
-            Pos.X = m_vPosition.X + (float)(feelerlength * Math.Sin(rotation));
-            Pos.Y = m_vPosition.Y - (float)(feelerlength * Math.Cos(rotation));
-            feelers[0] = new Vector2(Pos.X, Pos.Y);
-            Pos.X = m_vPosition.X + (float)(feelerlength * Math.Sin(rotation + ((float)Math.PI / 4)));
-            Pos.Y = m_vPosition.Y - (float)(feelerlength * Math.Cos(rotation + ((float)Math.PI / 4)));
-            feelers[1] = new Vector2(Pos.X, Pos.Y);
-            Pos.X = m_vPosition.X + (float)(feelerlength * Math.Sin(rotation - ((float)Math.PI / 4)));
-            Pos.Y = m_vPosition.Y - (float)(feelerlength * Math.Cos(rotation - ((float)Math.PI / 4)));
-            feelers[2] = new Vector2(Pos.X, Pos.Y);
+            tip.X = m_vPosition.X + (float)(feelerlength * Math.Sin(rotation));
+            tip.Y = m_vPosition.Y - (float)(feelerlength * Math.Cos(rotation));
+            feelers[0] = tip;
+            tip.X = m_vPosition.X + (float)(feelerlength * Math.Sin(rotation + ((float)Math.PI / 4)));
+            tip.Y = m_vPosition.Y - (float)(feelerlength * Math.Cos(rotation + ((float)Math.PI / 4)));
+            feelers[1] = tip;
+            tip.X = m_vPosition.X + (float)(feelerlength * Math.Sin(rotation - ((float)Math.PI / 4)));
+            tip.Y = m_vPosition.Y - (float)(feelerlength * Math.Cos(rotation - ((float)Math.PI / 4)));
+            feelers[2] = tip;
             
             for (int i = 0; i < feelers.Length; i++)
             {

@@ -42,7 +42,7 @@ namespace AlienHunter
         {
             // Health is compared with zero using strict less-than, so a rusher at exactly 0 health
             // stays active until it takes more damage.
-            if (Health < 0f)
+            if (Health < 0)
             {
                 active = false;
             }

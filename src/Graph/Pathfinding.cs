@@ -68,10 +68,9 @@ namespace AlienHunter.Graph
                         int G = distance + current.G;
 
                         // H value is vertical from middle point of line between two cells.
-                        Vector2 H2 = curLines[t].MidPt - start.centriod;
                         // The heuristic is the straight-line distance from the crossing midpoint
                         // to the start cell's centroid, truncated to int.
-                        int H = (int)(H2).Length();
+                        int H = (int)(curLines[t].MidPt - start.centriod).Length();
 
                         NaviCell fromcell = current.curCell.findAdjacentCell(curLines[t]);
 
