@@ -54,10 +54,13 @@ namespace AlienHunter.Graph
         /// </summary>
         public bool Contains(Point p)
         {
-            Vector2 point = new Vector2(p.X, p.Y);
+            return Contains(new Vector2(p.X, p.Y));
+        }
+        public bool Contains(Vector2 p)
+        {
             Vector2 v0 = this.vertices[2] - this.vertices[0];
             Vector2 v1 = this.vertices[1] - this.vertices[0];
-            Vector2 v2 = point - this.vertices[0];
+            Vector2 v2 = p - this.vertices[0];
             float dot00 = (v0.X * v0.X) + (v0.Y * v0.Y);
             float dot01 = (v0.X * v1.X) + (v0.Y * v1.Y);
             float dot02 = (v0.X * v2.X) + (v0.Y * v2.Y);
@@ -72,21 +75,6 @@ namespace AlienHunter.Graph
             // (0,0),(0,150),(150,0), point (30,30) gives 0.2 and 0.2, sum 0.4, so it is inside.
             return (u > 0f) && (v > 0f) && (u + v < 1f);
         }
-        public bool Contains(Vector2 p)
-        {
-            Vector2 v0 = this.vertices[2] - this.vertices[0];
-            Vector2 v1 = this.vertices[1] - this.vertices[0];
-            Vector2 v2 = p - this.vertices[0];
-            float dot00 = (v0.X * v0.X) + (v0.Y * v0.Y);
-            float dot01 = (v0.X * v1.X) + (v0.Y * v1.Y);
-            float dot02 = (v0.X * v2.X) + (v0.Y * v2.Y);
-            float dot11 = (v1.X * v1.X) + (v1.Y * v1.Y);
-            float dot12 = (v1.X * v2.X) + (v1.Y * v2.Y);
-            float invDenom = 1f / ((dot00 * dot11) - (dot01 * dot01));
-            float u = ((dot11 * dot02) - (dot01 * dot12)) * invDenom;
-            float v = ((dot00 * dot12) - (dot01 * dot02)) * invDenom;
-            return (u > 0f) && (v > 0f) && (u + v < 1f);
-        }
 
         /// <summary>
         /// When the point is outside this cell, the direct neighbours are tried, and on a hit
@@ -95,18 +83,7 @@ namespace AlienHunter.Graph
         /// </summary>
         public bool Contains(ref NaviCell curCell, Vector2 p)
         {
-            Vector2 v0 = this.vertices[2] - this.vertices[0];
-            Vector2 v1 = this.vertices[1] - this.vertices[0];
-            Vector2 v2 = p - this.vertices[0];
-            float dot00 = (v0.X * v0.X) + (v0.Y * v0.Y);
-            float dot01 = (v0.X * v1.X) + (v0.Y * v1.Y);
-            float dot02 = (v0.X * v2.X) + (v0.Y * v2.Y);
-            float dot11 = (v1.X * v1.X) + (v1.Y * v1.Y);
-            float dot12 = (v1.X * v2.X) + (v1.Y * v2.Y);
-            float invDenom = 1f / ((dot00 * dot11) - (dot01 * dot01));
-            float u = ((dot11 * dot02) - (dot01 * dot12)) * invDenom;
-            float v = ((dot00 * dot12) - (dot01 * dot02)) * invDenom;
-            if ((u > 0f) && (v > 0f) && (u + v < 1f))
+            if (Contains(p))
                 return true;
             foreach (NaviCell cell in this.adjacentCells)
             {
